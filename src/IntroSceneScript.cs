@@ -195,7 +195,7 @@ public class IntroSceneScript : MonoBehaviour
         // Moves Mathias to a fixed world spot for the phone shots, which are framed around that
         // position.
         mathias.transform.position = new Vector3(444, 52.1f, 398);
-        cam[4].SetActive(false);
+        cam[1].SetActive(false);
         cam[5].SetActive(true);
 
         yield return new WaitForSeconds(1);
@@ -238,8 +238,7 @@ public class IntroSceneScript : MonoBehaviour
 
         yield return new WaitForSeconds(2.5f);
 
-        // cam[7] is still active here, so two cameras are enabled together from this step on.
-        cam[5].SetActive(false);
+        cam[7].SetActive(false);
         cam[6].SetActive(true);
         nameText.text = ("mrs. roffle burger:");
         subText.text = ("Is their any chance that you would be able to come over tonight?");

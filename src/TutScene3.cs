@@ -149,13 +149,11 @@ public class TutScene3 : MonoBehaviour {
         creamsicle.transform.eulerAngles = new Vector3(0, 90, 0);
         creamMeow.Play();
         yield return new WaitForSeconds(3f);
-        // The cat is turned and laid down in the same frame that the camera changes. The
-        // camera-off call below targets cam[3], although the active camera at this point is
-        // cam[5].
+        // The cat is turned and laid down in the same frame that the camera changes.
         creamsicle.transform.eulerAngles = new Vector3(0, 135, 0);
         creamsicle.GetComponent<Animator>().Play("CatLie");
 
-        cam[3].SetActive(false);
+        cam[5].SetActive(false);
         cam[1].SetActive(true);
         mrsRof.GetComponent<Animator>().Play("StandIdle");
         mrRof.GetComponent<Animator>().Play("StandTalk");

@@ -122,7 +122,7 @@ public class TutScene4 : MonoBehaviour
 
         yield return new WaitForSeconds(3f);
         weexmoo.transform.eulerAngles = new Vector3(0, -90, 0);
-        cam[6].SetActive(false);
+        cam[4].SetActive(false);
         cam[2].SetActive(true);
         mrRof.GetComponent<Animator>().Play("StandIdle");
         mathias.GetComponent<Animator>().Play("StandTalk");

@@ -162,7 +162,7 @@ public class TutScene6 : MonoBehaviour
         cam[6].SetActive(false);
         cam[8].SetActive(true);
         yield return new WaitForSeconds(1.5f);
-        cam[6].SetActive(false);
+        cam[8].SetActive(false);
         cam[1].SetActive(true);
         mrsRof.GetComponent<Animator>().Play("SitIdle");
         mathias.GetComponent<Animator>().Play("SitTalk");
