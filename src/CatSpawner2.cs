@@ -50,11 +50,11 @@ public class CatSpawner2 : MonoBehaviour
     public GameObject[] wumSpawn;
 
     //Bool to see if spawned
-    public static bool koobuIsSpawn;
-    public static bool creamIsSpawn;
-    public static bool wumIsSpawn;
-    public static bool danIsSpawn;
-    public static bool weexIsSpawn;
+    public static bool koobuIsSpawn { get => CatSpawner.koobuIsSpawn; set => CatSpawner.koobuIsSpawn = value; }
+    public static bool creamIsSpawn { get => CatSpawner.creamIsSpawn; set => CatSpawner.creamIsSpawn = value; }
+    public static bool wumIsSpawn { get => CatSpawner.wumIsSpawn; set => CatSpawner.wumIsSpawn = value; }
+    public static bool danIsSpawn { get => CatSpawner.danIsSpawn; set => CatSpawner.danIsSpawn = value; }
+    public static bool weexIsSpawn { get => CatSpawner.weexIsSpawn; set => CatSpawner.weexIsSpawn = value; }
 
     //sounds
     [Header("Sounds")]
@@ -103,6 +103,7 @@ public class CatSpawner2 : MonoBehaviour
 
         //Generate a number for spawn location
         wumNum = Random.Range(0, wumSpawn.Length);
+        danNum = Random.Range(0, danSpawn.Length);
 
         //Koobu Timer
         //increment timer according to time speed
@@ -222,7 +223,6 @@ public class CatSpawner2 : MonoBehaviour
             dan.SetActive(true);
             dan.GetComponent<NavMeshAgent>().speed = danSpeed;
             dan.GetComponent<BoxCollider>().enabled = true;
-            // danNum is never assigned in this class, so dan always spawns at danSpawn[0].
             Instantiate(dan, danSpawn[danNum].transform.position, Quaternion.identity);
             
             //reset timer and set spawned to true

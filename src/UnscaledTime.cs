@@ -5,10 +5,8 @@ public class UnscaledTime : MonoBehaviour
 {
     public static float unscaledDeltaTime;
 
-    void FixedUpdate()
+    void Update()
     {
-        // This sums unscaled frame deltas once per fixed step, so the total does not track real
-        // elapsed time.
         unscaledDeltaTime += Time.unscaledDeltaTime;
     }
 }

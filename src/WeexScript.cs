@@ -33,6 +33,7 @@ public class WeexScript : MonoBehaviour
             // Each spray particle collision takes 1.4 health.
             weexHealth -= 1.4f;
             weexOof.Play();
+            StartCoroutine(HitMarked());
             
         }
     }

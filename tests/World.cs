@@ -21,7 +21,7 @@ public abstract class World : IDisposable
     static readonly Type[] kit =
     {
         typeof(Animation), typeof(Animator), typeof(Camera), typeof(AudioListener), typeof(AudioSource), typeof(BoxCollider),
-        typeof(NavMeshAgent), typeof(MeshRenderer), typeof(ParticleSystem), typeof(VideoPlayer), typeof(Image)
+        typeof(NavMeshAgent), typeof(MeshRenderer), typeof(SkinnedMeshRenderer), typeof(ParticleSystem), typeof(VideoPlayer), typeof(Image)
     };
 
     protected readonly StringWriter log = new StringWriter();
