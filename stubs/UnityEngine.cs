@@ -132,7 +132,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => live;
+        public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
 
         internal virtual void Enabled()
         {
