@@ -65,10 +65,9 @@ static class Program
             shown = on;
         }
         while (seconds < 35) Frame();
-        Console.WriteLine($"{seconds,6:F1} s  New Game clicked (time scale {Time.timeScale})");
+        Console.WriteLine($"{seconds,6:F1} s  New Game clicked");
         menu.NewGame();
         while (SceneManager.GetActiveScene().buildIndex == 0 && seconds < 60) Frame();
-        Console.WriteLine($"{seconds,6:F1} s  loading shown: {menu.loading.activeSelf}, music playing: {menu.music.isPlaying}");
         Console.WriteLine($"{seconds,6:F1} s  build index {SceneManager.GetActiveScene().buildIndex} loaded");
     }
 }

@@ -46,7 +46,9 @@ namespace Steamworks.Data
 
         public bool Trigger(bool apply = true)
         {
-            return SteamClient.IsValid && (SteamClient.unlocked.Add(name) || true);
+            if (!SteamClient.IsValid) return false;
+            SteamClient.unlocked.Add(name);
+            return true;
         }
     }
 }

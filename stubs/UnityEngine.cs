@@ -104,9 +104,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
 
         /// <summary>Makes a copy's own state after Instantiate has copied the fields.</summary>
@@ -203,14 +200,7 @@ namespace UnityEngine
             set => euler = new Vector3(Angle(value.x), Angle(value.y), Angle(value.z));
         }
 
-        public Quaternion rotation
-        {
-            get => new Quaternion { eulerAngles = euler };
-            set => eulerAngles = value.eulerAngles;
-        }
-
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
 
         public void SetParent(Transform newParent)
         {
@@ -393,14 +383,12 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
     public enum KeyCode
     {
-        None,
         LeftShift
     }
 
@@ -443,8 +431,7 @@ namespace UnityEngine
     public enum CursorLockMode
     {
         None,
-        Locked,
-        Confined
+        Locked
     }
 
     public static class Cursor
@@ -500,7 +487,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
 
@@ -511,8 +497,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion

@@ -14,13 +14,7 @@ public class CatTests : World
         var cat = Add(type);
         foreach (var self in new[] { "koobu", "creamsicle", "dan", "weexmoo", "wumbo" }) type.GetField(self)?.SetValue(cat, cat.gameObject);
         type.GetField("weexHealth")?.SetValue(cat, 10f);
-        var player = type.GetField("player");
-        if (player != null)
-        {
-            player.SetValue(cat, Obj("player"));
-            Add<FirstPersonController>(Get<GameObject>(cat, "player"));
-            Add<SprayFire>(Get<GameObject>(cat, "player"));
-        }
+        type.GetField("player")?.SetValue(cat, Player());
         return cat;
     }
 
@@ -179,9 +173,6 @@ public class CatTests : World
     WUMscript Wumbo()
     {
         var wumbo = Cat<WUMscript>();
-        wumbo.player = Obj("player");
-        Add<FirstPersonController>(wumbo.player);
-        Add<SprayFire>(wumbo.player);
         wumbo.playerCam.SetActive(true);
         Obj("body").transform.SetParent(wumbo.transform);
         Obj("mesh").transform.SetParent(wumbo.transform);

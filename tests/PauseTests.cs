@@ -11,9 +11,7 @@ public class PauseTests : World
     PauseGame Pause()
     {
         var pause = Add<PauseGame>();
-        pause.player = Obj("player");
-        Add<FirstPersonController>(pause.player);
-        Add<SprayFire>(pause.player);
+        pause.player = Player();
         pause.cats.SetActive(true);
         Obj("cat").transform.SetParent(pause.cats.transform);
         pause.fadeIn.SetActive(true);

@@ -8,15 +8,6 @@ using Xunit;
 /// <summary>The night shift's clocks and the two cat spawners.</summary>
 public class ShiftTests : World
 {
-    static GameObject Player()
-    {
-        var player = Obj("player");
-        Add<FirstPersonController>(player);
-        Add<PlayerInteract>(player);
-        Add<SprayFire>(player);
-        return player;
-    }
-
     [Fact]
     public void ShiftClockEndsTheNightInAWin()
     {

@@ -53,6 +53,16 @@ public abstract class World : IDisposable
         return go;
     }
 
+    /// <summary>The player, with the controller, interaction and spray that the scripts switch off.</summary>
+    protected static GameObject Player()
+    {
+        var player = Obj("player");
+        Add<FirstPersonController>(player);
+        Add<PlayerInteract>(player);
+        Add<SprayFire>(player);
+        return player;
+    }
+
     /// <summary>Adds a script, to a new object or the one given, and fills its empty reference fields.</summary>
     protected static T Add<T>(GameObject on = null) where T : Component => (T)Add(typeof(T), on);
 
