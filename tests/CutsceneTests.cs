@@ -10,12 +10,6 @@ using Xunit;
 /// <summary>The intro, the tutorial tour, the ending and the credits, each with one camera on at a time.</summary>
 public class CutsceneTests : World
 {
-    static void InScene(int index)
-    {
-        SceneManager.LoadScene(index);
-        Run(0.1f);
-    }
-
     /// <summary>A cutscene part whose cameras sit under its object, the first one on.</summary>
     static T Part<T>(Text subtitle) where T : Component
     {

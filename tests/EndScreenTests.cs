@@ -76,8 +76,7 @@ public class EndScreenTests : World
     [InlineData(typeof(DestructSurv))]
     public void QuitReturnsToTheMenu(Type type)
     {
-        SceneManager.LoadScene(5);
-        Run(0.1f);
+        InScene(5);
         var screen = Screen(type);
         Run(0.1f);
         type.GetMethod("Quit").Invoke(screen, null);

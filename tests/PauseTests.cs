@@ -62,8 +62,7 @@ public class PauseTests : World
         Assert.False(pause.pausePanel.activeSelf);
         Assert.True(pause.SFX.activeSelf);
 
-        SceneManager.LoadScene(4);
-        Run(0.1f);
+        InScene(4);
         pause = Pause();
         pause.Quit();
         Run(0.1f);

@@ -53,8 +53,7 @@ public class ShiftTests : World
         Run(10.1f);
         Assert.Equal("00:10", clock.timeText.text);
         Assert.Equal(10f, PlayerPrefs.GetFloat("BestTime"), 0);
-        SceneManager.LoadScene(12);
-        Run(0.1f);
+        InScene(12);
         clock = Add<TimeScript2>();
         Run(5.1f);
         Assert.Equal("00:05", clock.timeText.text);

@@ -6,6 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
@@ -102,6 +103,13 @@ public abstract class World : IDisposable
         (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 
     protected static void Run(float seconds, float frame = 0.1f) => Host.Run(seconds, frame);
+
+    /// <summary>Loads the scene with that build index, so that a later load can be told from it.</summary>
+    protected static void InScene(int index)
+    {
+        SceneManager.LoadScene(index);
+        Run(0.1f);
+    }
 
     /// <summary>Sends a trigger or particle message to target from a new object with the tag, as physics does.</summary>
     protected static void Touch(Component target, string tag, string message = "OnTriggerEnter")
