@@ -44,10 +44,7 @@ public class SprayFire : MonoBehaviour
                     spraySound.Play();
                     StartCoroutine(FireSpray());
                 }
-
-                // This also runs right after the last shot, when ammo has just dropped to 0, so
-                // the empty sound plays along with that final spray.
-                if (sprayAmmo <= 0)
+                else if (sprayAmmo <= 0)
                 {
                     sprayEmpty.Play();
                     isFiring = false;

@@ -45,9 +45,13 @@ public class PlayerTests : World
         Run(0.5f);
         Click("Fire1");
         Assert.Equal(0, spray.sprayAmmo);
-        Assert.True(spray.sprayEmpty.isPlaying);
+        Assert.False(spray.sprayEmpty.isPlaying);
+        spray.sprayAmmo = 5;
+        Click("Fire1");
+        Assert.Equal(5, spray.sprayAmmo);
+        spray.sprayAmmo = 0;
         spray.spraySound.Stop();
-        spray.sprayEmpty.Stop();
+        Run(1f);
         Click("Fire1");
         Assert.True(spray.sprayEmpty.isPlaying && !spray.spraySound.isPlaying);
         Assert.Equal(0, spray.sprayAmmo);
