@@ -87,12 +87,12 @@ public class CatSpawner2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //Set time amounts
-        koobuTime = Random.Range(5f, 16f);
-        creamTime = Random.Range(10f, 15f);
-        weexTime = Random.Range(10f, 20f);
-        danTime = Random.Range(7f, 14f);
-        wumTime = Random.Range(8f, 18f);
+        //Set time amounts at the start and while a cat is spawned, so each one holds while its timer runs
+        if (koobuTime == 0f || koobuIsSpawn == true) koobuTime = Random.Range(5f, 16f);
+        if (creamTime == 0f || creamIsSpawn == true) creamTime = Random.Range(10f, 15f);
+        if (weexTime == 0f || weexIsSpawn == true) weexTime = Random.Range(10f, 20f);
+        if (danTime == 0f || danIsSpawn == true) danTime = Random.Range(7f, 14f);
+        if (wumTime == 0f || wumIsSpawn == true) wumTime = Random.Range(8f, 18f);
 
         //Update UI text
         timerText[0].text = koobuSpawnTime.ToString("0.0");

@@ -38,8 +38,8 @@ public class MenuSequence : MonoBehaviour
         // there when the value changes. That pushes the saved volumes into the mixer.
         musicSlider.value = PlayerPrefs.GetFloat("musicVolume", 1);
         sfxSlider.value = PlayerPrefs.GetFloat("sfxVolume", 1);
-        // With no saved key this reads 0, which replaces the initial 2 with the lowest level.
-        qualityNum = PlayerPrefs.GetInt("Quality");
+        // With no saved key this keeps the default level 2.
+        qualityNum = PlayerPrefs.GetInt("Quality", 2);
         // AutoSave holds a scene build index, and LoadGame loads it directly. Continue appears
         // from index 3 and survival from 10.
         loadInt = PlayerPrefs.GetInt("AutoSave");

@@ -15,6 +15,7 @@ public class NoteTrigger : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            StopAllCoroutines();
             note.SetActive(true);
             note.GetComponent<Animation>().Play("PauseAnim");
             pageSound.Play();

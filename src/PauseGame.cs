@@ -40,8 +40,8 @@ public class PauseGame : MonoBehaviour
         StartCoroutine(EnablePause());
         musicSlider.value = PlayerPrefs.GetFloat("musicVolume", 1f);
         sfxSlider.value = PlayerPrefs.GetFloat("sfxVolume", 1f);
-        // With no saved value, GetInt returns 0, which is the lowest quality level.
-        MenuSequence.qualityNum = PlayerPrefs.GetInt("Quality");
+        // With no saved value, the default level 2 is used.
+        MenuSequence.qualityNum = PlayerPrefs.GetInt("Quality", 2);
     }
 
     /// <summary>
@@ -270,8 +270,12 @@ public class PauseGame : MonoBehaviour
     IEnumerator ResumeTime()
     {
         yield return new WaitForSeconds(0.5f);
-        pausePanel.SetActive(false);
-        SFX.SetActive(true);
+        // A new pause within the 0.5 s keeps the panel up and SFX off.
+        if (canPause == true)
+        {
+            pausePanel.SetActive(false);
+            SFX.SetActive(true);
+        }
     }
 
     /// <summary>

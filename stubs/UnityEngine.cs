@@ -159,6 +159,11 @@ namespace UnityEngine
             Host.Step(coroutine);
             return coroutine;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (var c in Host.coroutines) if (c.owner == this) c.done = true;
+        }
     }
 
     public sealed class Coroutine

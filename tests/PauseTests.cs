@@ -82,6 +82,23 @@ public class PauseTests : World
     }
 
     [Fact]
+    public void PauseRightAfterContinueKeepsTheMenu()
+    {
+        var pause = Pause();
+        Run(5.1f);
+        Host.Press("Cancel");
+        Run(1f);
+        Host.Release("Cancel");
+        pause.Continue();
+        Run(0.2f);
+        Host.Press("Cancel");
+        Run(1f);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(pause.pausePanel.activeSelf);
+        Assert.False(pause.SFX.activeSelf);
+    }
+
+    [Fact]
     public void PauseSettingsSetQualityAndVolumes()
     {
         var pause = Pause();

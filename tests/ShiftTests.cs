@@ -138,6 +138,26 @@ public class ShiftTests : World
     }
 
     [Fact]
+    public void SurvivalSpawnerWaitsARandomTimeAcrossItsRange()
+    {
+        Random.InitState(1);
+        var spawner = Add<CatSpawner2>();
+        spawner.timeSpeed = 1;
+        var waits = new float[4];
+        for (int round = 0; round < 4; round++)
+        {
+            int spawned = Named("koobu(Clone)").Count;
+            float waited = 0;
+            for (; Named("koobu(Clone)").Count == spawned; waited += 0.1f) Run(0.1f);
+            waits[round] = waited;
+            Run(1f);
+            CatSpawner2.koobuIsSpawn = false;
+        }
+        Assert.All(waits, w => Assert.InRange(w, 4.9f, 16.2f));
+        Assert.Contains(waits, w => w > 9);
+    }
+
+    [Fact]
     public void SurvivalCatDealtWithComesBack()
     {
         var spawner = Add<CatSpawner2>();
