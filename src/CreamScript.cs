@@ -20,7 +20,7 @@ public class CreamScript : MonoBehaviour
     public AudioSource creamScream;
     //reference gameover screen
     public GameObject gameOverSeq;
-    //resin parent
+    //reference cream
     public GameObject creamsicle;
 
     //Status Check
@@ -64,9 +64,9 @@ public class CreamScript : MonoBehaviour
             GetComponent<Animator>().Play("CatCollapse");
 
             //disable colliders to prevent damage
-            foreach (Collider resin in GetComponents<Collider>())
+            foreach (Collider colli in GetComponents<Collider>())
             {
-                resin.enabled = false;
+                colli.enabled = false;
             }
 
             //dissipate cream
@@ -84,9 +84,9 @@ public class CreamScript : MonoBehaviour
 
 
             //disable colliders to prevent damage
-            foreach (Collider resin in GetComponents<Collider>())
+            foreach (Collider colli in GetComponents<Collider>())
             {
-                resin.enabled = false;
+                colli.enabled = false;
             }
         }
 
